@@ -21,7 +21,7 @@ namespace MvcApplication2.Controllers
             item i = new Models.item();
             string email = (string)Session["email"];
             ViewBag.s = email;
-            return View(i.category.ToList());
+            return View(cx.items.Select(x => x.category).Distinct().ToList());
         }
         public ActionResult SignIn(string email, string password= "null")
         {
@@ -125,7 +125,7 @@ namespace MvcApplication2.Controllers
             string p = Request["password"];
             string cp = Request["cpassword"];
             user u = new Models.user();
-            if(p == (" "))
+            if(string.IsNullOrWhiteSpace(p))
             {
                 return View();
             }
@@ -163,7 +163,7 @@ namespace MvcApplication2.Controllers
             for(int file = 0; file < Request.Files.Count; file++)
             {
                 HttpPostedFileBase fileBase = Request.Files[file];
-                fileBase.SaveAs(Server.MapPath("~\\Content\\images\\" + Path.GetFileName(fileBase.FileName)));
+                fileBase.SaveAs(Server.MapPath("~/Content/images/" + Path.GetFileName(fileBase.FileName)));
             }
             ViewBag.status = "ADD successfully";
 
@@ -177,7 +177,7 @@ namespace MvcApplication2.Controllers
                 return View();
             }
 
-            var ss = from a in cx.items where (a.Id.Equals(Id)) select a;
+            var ss = from a in cx.items where (a.Id.ToString().Equals(Id)) select a;
             foreach(var s in ss)
             {
                 cx.items.DeleteOnSubmit(s);
