@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Security.Cryptography;
 using System.Web;
 using System.Web.Mvc;
+using System.Web.Security;
 using System.Web.UI;
 using MvcApplication2;
 using MvcApplication2.Models;
@@ -60,7 +61,7 @@ namespace MvcApplication2.Controllers
             }
             catch (Exception e)
             {
-                ViewBag.status = "Wrong id or password";
+                ViewBag.status = "Sign in failed: " + e.Message;
                 return View();
             }
 
@@ -89,7 +90,7 @@ namespace MvcApplication2.Controllers
                 }
                 if (em.Equals(email) && pass.Equals(password))
                 {
-
+                    FormsAuthentication.SetAuthCookie(email, false);
                     return View("~/Views/Account/AdminView.cshtml");
                 }
 
@@ -102,10 +103,11 @@ namespace MvcApplication2.Controllers
             }
             catch(Exception e)
             {
-                ViewBag.status = "Wrong id or password";
+                ViewBag.status = "Sign in failed: " + e.Message;
                 return View();
             }
             }
+        [Authorize]
         public ActionResult AdminView()
         {
             return View();
@@ -125,7 +127,7 @@ namespace MvcApplication2.Controllers
             string p = Request["password"];
             string cp = Request["cpassword"];
             user u = new Models.user();
-            if(string.IsNullOrWhiteSpace(p))
+            if(string.IsNullOrWhiteSpace(p) || p != cp)
             {
                 return View();
             }
@@ -142,6 +144,7 @@ namespace MvcApplication2.Controllers
             return View("~/Views/Account/SignUp.cshtml");
         }
 
+        [Authorize]
         public ActionResult AddItem()
         {
             string name = Request["name"];
@@ -163,13 +166,17 @@ namespace MvcApplication2.Controllers
             for(int file = 0; file < Request.Files.Count; file++)
             {
                 HttpPostedFileBase fileBase = Request.Files[file];
-                fileBase.SaveAs(Server.MapPath("~/Content/images/" + Path.GetFileName(fileBase.FileName)));
+                if (fileBase.ContentLength > 0)
+                {
+                    fileBase.SaveAs(Server.MapPath("~/Content/images/" + Path.GetFileName(fileBase.FileName)));
+                }
             }
             ViewBag.status = "ADD successfully";
 
            return RedirectToAction("index");
         }
 
+        [Authorize]
         public ActionResult DeleteItem( string Id = "null")
         {
             if (Id.Equals("null"))
@@ -198,6 +205,7 @@ namespace MvcApplication2.Controllers
             var s = from a in cx.items where a.name.Equals(name) select a;
             foreach (var l in s)
             {
+                ViewBag.Id = l.Id;
                 ViewBag.name = l.name;
                 ViewBag.quantity = l.quantity;
                 ViewBag.price = l.price;
@@ -207,9 +215,15 @@ namespace MvcApplication2.Controllers
             return View();
         }
 
+        [Authorize]
         public ActionResult UpdateItem1(item it)
         {
-                var item2 = cx.items.First(xx => xx.name == it.name);
+                var item2 = cx.items.FirstOrDefault(xx => xx.Id == it.Id);
+                if (item2 == null)
+                {
+                    ViewBag.status = "No such item";
+                    return View("~/Views/Account/UpdateItem.cshtml");
+                }
                 item2.name = it.name;
                 item2.quantity = it.quantity;
                 item2.price = it.price;
@@ -240,6 +254,12 @@ namespace MvcApplication2.Controllers
             }
 
             return Json(false, JsonRequestBehavior.AllowGet);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            cx.Dispose();
+            base.Dispose(disposing);
         }
     }
 }
