@@ -19,7 +19,6 @@ namespace MvcApplication2.Controllers
         // GET: Account
         public ActionResult Index()
         {
-            item i = new Models.item();
             string email = (string)Session["email"];
             ViewBag.s = email;
             return View(cx.items.Select(x => x.category).Distinct().ToList());
@@ -41,8 +40,7 @@ namespace MvcApplication2.Controllers
                 {
                     em = s.email;
                     pass = s.password;
-                    string h = s.email;
-                    Session["email"] = h;
+                    Session["email"] = s.email;
                     
 
                 }
@@ -201,7 +199,6 @@ namespace MvcApplication2.Controllers
             {
                 return View();
             }
-            item i = new item();
             var s = from a in cx.items where a.name.Equals(name) select a;
             foreach (var l in s)
             {
