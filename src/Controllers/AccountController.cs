@@ -241,10 +241,10 @@ namespace MvcApplication2.Controllers
         public JsonResult CheckUserEmail()
         {
             string uemail = Request["email"];
-            var u = cx.users.ToList();
-            foreach (var vb in u)
+            var users = cx.users.ToList();
+            foreach (var u in users)
             {
-                if (vb.email == uemail)
+                if (u.email == uemail)
                 {
                     return Json(true,JsonRequestBehavior.AllowGet);
                 }
